@@ -1,0 +1,7 @@
+public class Logger
+{
+	public static void Log(string message)
+	{
+		GMALogger.Log (message);
+	}
+}
