@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 
-/// <summary>
-/// The host: plays Unity and the game's content manager, one command a line from standard input
-/// </summary>
+// The host: plays Unity's part
 public class Program
 {
 	public static void Main()
@@ -14,23 +12,17 @@ public class Program
 		while ((line = Console.ReadLine ()) != null)
 		{
 			string[] fields = (line + "      ").Split (' ');
-			GMAMetaData meta = new GMAMetaData ();
-			meta.id = fields[1];
-			long.TryParse (fields[2], out meta.updated);
-			meta.phone = fields[3];
-			meta.url = fields[4];
-			meta.share = fields[5] == "share";
-			meta.redownload = fields[6] == "redownload";
+			GMAMetaData meta = new GMAMetaData { id = fields[1], updated = long.Parse ("0" + fields[2]), phone = fields[3], url = fields[4], share = fields[5] == "share", redownload = fields[6] == "redownload" };
 
 			if (fields[0] == "open" || fields[0] == "preload")
 				content = new GMAUnityModelContent (meta, fields[0] == "open");
-			else if (fields[0] == "refresh")
+			if (fields[0] == "refresh")
 				content.Refresh (meta);
-			else if (fields[0] == "show")
+			if (fields[0] == "show")
 				content.Show ();
-			else if (fields[0] == "hide")
+			if (fields[0] == "hide")
 				content.Hide ();
-			else if (fields[0] == "destroy")
+			if (fields[0] == "destroy")
 				content.Destroy ();
 
 			while (MonoBehaviour.Frame ())
@@ -41,7 +33,7 @@ public class Program
 				Console.WriteLine (go.name + (go.activeSelf ? " shown" : " hidden"));
 
 			UIManager ui = UIManager.Instance ();
-			Console.WriteLine ("ready: " + (content != null && content.ready) + ", phone: " + ui.buttonPhone + ", www: " + ui.buttonWWW + ", share: " + ui.buttonShare);
+			Console.WriteLine ("ready: " + content.ready + ", phone: " + ui.buttonPhone + ", www: " + ui.buttonWWW + ", share: " + ui.buttonShare);
 		}
 	}
 }

@@ -10,9 +10,6 @@ public class GMAABLoader : MonoBehaviour
 	public Action<GMAABLoader> onFinish;
 	public GameObject go;
 
-	/// <summary>
-	/// Carga assetName del bundle de la plataforma; go queda null si falla
-	/// </summary>
 	IEnumerator Start()
 	{
 		WWW www = new WWW (assetBundlesPath + AssetBundles.Utility.GetPlatformName () + "Models/" + assetBundleName);
@@ -21,10 +18,10 @@ public class GMAABLoader : MonoBehaviour
 		if (string.IsNullOrEmpty (www.error))
 		{
 			AssetBundle bundle = www.assetBundle;
-			GameObject asset = bundle.LoadAsset<GameObject> (assetName);
+			go = bundle.LoadAsset<GameObject> (assetName);
 
-			if (asset != null)
-				go = Instantiate (asset);
+			if (go != null)
+				go = Instantiate (go);
 
 			bundle.Unload (false);
 		}

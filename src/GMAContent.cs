@@ -25,9 +25,6 @@ public abstract class GMAContent
 
 	public abstract void Hide();
 
-	/// <summary>
-	/// Guarda el archivo descargado en Files
-	/// </summary>
 	public virtual void DownloadFinished(object result)
 	{
 		string path = Application.persistentDataPath + "/Files/";

@@ -14,9 +14,6 @@ public class GMADownloader : MonoBehaviour
 		return instance;
 	}
 
-	/// <summary>
-	/// Descarga url, luego llama a onFinish, o a onError si falla
-	/// </summary>
 	public WWW Download(string url, Action<object> onFinish, Action<object> onError)
 	{
 		WWW www = new WWW (url);

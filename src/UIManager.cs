@@ -1,6 +1,6 @@
 public class UIManager
 {
-	private static UIManager instance;
+	private static UIManager instance = new UIManager ();
 
 	public string buttonPhone;
 	public string buttonWWW;
@@ -8,9 +8,6 @@ public class UIManager
 
 	public static UIManager Instance()
 	{
-		if (instance == null)
-			instance = new UIManager ();
-
 		return instance;
 	}
 

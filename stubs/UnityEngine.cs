@@ -1,12 +1,10 @@
-// Stand-in for Unity (namespace UnityEngine) and for its asset-bundle helper (namespace AssetBundles):
-// only what the scripts call, so that they run outside the engine; the scene is a list of GameObjects.
+// Stand-in for Unity and its asset-bundle helper (AssetBundles)
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -42,16 +40,13 @@ namespace UnityEngine
 			activeSelf = value;
 		}
 
-		/// <summary>
-		/// Adds the component and, as Unity does, runs its IEnumerator Start () as a coroutine
-		/// </summary>
 		public T AddComponent<T>() where T : MonoBehaviour, new()
 		{
 			T component = new T ();
 			component.gameObject = this;
-			MethodInfo start = typeof(T).GetMethod ("Start", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo start = typeof(T).GetMethod ("Start", BindingFlags.Instance | BindingFlags.NonPublic);
 
-			if (start != null && start.ReturnType == typeof(IEnumerator))
+			if (start != null)
 				component.StartCoroutine ((IEnumerator)start.Invoke (component, null));
 
 			return component;
@@ -69,9 +64,6 @@ namespace UnityEngine
 			coroutines.Add (routine);
 		}
 
-		/// <summary>
-		/// One frame: steps each running coroutine once; true while any is left
-		/// </summary>
 		public static bool Frame()
 		{
 			foreach (IEnumerator routine in coroutines.ToArray ())
@@ -86,8 +78,6 @@ namespace UnityEngine
 
 	public class WWW
 	{
-		private static HttpClient client = new HttpClient ();
-
 		public string error;
 		public byte[] bytes;
 
@@ -98,17 +88,11 @@ namespace UnityEngine
 				if (url.StartsWith ("file://"))
 					bytes = File.ReadAllBytes (url.Substring (7));
 				else
-				{
-					HttpResponseMessage response = client.GetAsync (url).Result;
-					bytes = response.Content.ReadAsByteArrayAsync ().Result;
-
-					if (!response.IsSuccessStatusCode)
-						error = (int)response.StatusCode + " " + response.ReasonPhrase;
-				}
+					bytes = new HttpClient ().GetByteArrayAsync (url).Result;
 			}
 			catch (Exception e)
 			{
-				error = e.Message;
+				error = e.GetBaseException ().Message;
 			}
 		}
 
@@ -118,21 +102,18 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// Here a bundle is text: the names of the assets it holds, one a line
-	/// </summary>
 	public class AssetBundle
 	{
-		private List<string> assetNames;
+		private string[] assetNames;
 
 		public AssetBundle(byte[] bytes)
 		{
-			assetNames = new List<string> (Encoding.UTF8.GetString (bytes).Split ('\r', '\n'));
+			assetNames = System.Text.Encoding.UTF8.GetString (bytes).Split ('\r', '\n');
 		}
 
 		public T LoadAsset<T>(string name) where T : Object
 		{
-			if (assetNames.Contains (name))
+			if (Array.IndexOf (assetNames, name) >= 0)
 				return new GameObject (name) as T;
 
 			return null;
@@ -140,13 +121,12 @@ namespace UnityEngine
 
 		public void Unload(bool unloadAllLoadedObjects)
 		{
-			assetNames.Clear ();
 		}
 	}
 
 	public class Application
 	{
-		public static string persistentDataPath = Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? Directory.GetCurrentDirectory ();
+		public static string persistentDataPath = Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? ".";
 	}
 
 	public class Debug
@@ -158,7 +138,7 @@ namespace UnityEngine
 
 		public static void LogWarning(object message)
 		{
-			Console.WriteLine ("Warning: " + message);
+			Console.WriteLine (message);
 		}
 	}
 }
@@ -167,9 +147,6 @@ namespace AssetBundles
 {
 	public class Utility
 	{
-		/// <summary>
-		/// The stand-in plays an Android device
-		/// </summary>
 		public static string GetPlatformName()
 		{
 			return "Android";

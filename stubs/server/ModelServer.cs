@@ -1,5 +1,4 @@
-// Stand-in for the game's models server: answers /get/zip?id=ID with the bytes of FOLDER/ID.zip, else 404.
-// dotnet run stubs/server/ModelServer.cs -- FOLDER PORT
+// Stand-in for the game's models server
 using System.IO;
 using System.Net;
 
@@ -17,14 +16,12 @@ public class ModelServer
 			string path = Path.Combine (args[0], context.Request.QueryString["id"] + ".zip");
 
 			if (File.Exists (path))
-			{
-				byte[] bytes = File.ReadAllBytes (path);
-				context.Response.OutputStream.Write (bytes, 0, bytes.Length);
-			}
+				context.Response.Close (File.ReadAllBytes (path), true);
 			else
+			{
 				context.Response.StatusCode = 404;
-
-			context.Response.Close ();
+				context.Response.Close ();
+			}
 		}
 	}
 }
