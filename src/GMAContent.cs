@@ -20,9 +20,7 @@ public abstract class GMAContent
 	public WWW DownloadProgress;
 
 	public abstract void Refresh(GMAMetaData meta);
-
 	public abstract void Show();
-
 	public abstract void Hide();
 
 	public virtual void DownloadFinished(object result)

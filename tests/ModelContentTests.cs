@@ -79,6 +79,7 @@ public class ModelContentTests
 		Frames ();
 		content.Show ();
 		Assert.Null (content.DownloadProgress);
+		Assert.False (content.remoteDownloading);
 		Assert.False (content.ready);
 	}
 }

@@ -13,7 +13,7 @@ public class ModelServer
 		while (true)
 		{
 			HttpListenerContext context = listener.GetContext ();
-			string path = Path.Combine (args[0], context.Request.QueryString["id"] + ".zip");
+			string path = args[0] + "/" + context.Request.QueryString["id"] + ".zip";
 
 			if (File.Exists (path))
 				context.Response.Close (File.ReadAllBytes (path), true);
