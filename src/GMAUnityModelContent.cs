@@ -168,6 +168,7 @@ public class GMAUnityModelContent : GMAContent
 
 	public void ModelLoaded(GMAABLoader loader)
 	{
+		GameObject.Destroy (model);
 		model = loader.go;
 
 		GameObject.Destroy (loader.gameObject);
@@ -227,13 +228,13 @@ public class GMAUnityModelContent : GMAContent
 			string lastP = p.Replace ("\\", "/");
 			Debug.LogWarning (lastP);
 
-			if (lastP.ToLower ().Contains ("ios")) 
+			if (Path.GetFileName (lastP).ToLower ().Contains ("ios")) 
 			{
 				string newP = lastP.Insert (lastP.LastIndexOf ("/") + 1, "iOSModels/");		
 				File.Create (newP).Close();
 				File.Replace (lastP, newP, null, true);
 			}
-			else if (lastP.ToLower ().Contains ("android")) 
+			else if (Path.GetFileName (lastP).ToLower ().Contains ("android")) 
 			{
 				string newP = lastP.Insert (lastP.LastIndexOf ("/") + 1, "AndroidModels/");
 				File.Create (newP).Close();

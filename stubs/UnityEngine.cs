@@ -2,8 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
-using System.Net.Http;
+using System.Net;
 using System.Reflection;
 
 namespace UnityEngine
@@ -85,14 +84,11 @@ namespace UnityEngine
 		{
 			try
 			{
-				if (url.StartsWith ("file://"))
-					bytes = File.ReadAllBytes (url.Substring (7));
-				else
-					bytes = new HttpClient ().GetByteArrayAsync (url).Result;
+				bytes = new WebClient ().DownloadData (url);
 			}
 			catch (Exception e)
 			{
-				error = e.GetBaseException ().Message;
+				error = e.Message;
 			}
 		}
 

@@ -69,6 +69,7 @@ public class ModelContentTests
 		Assert.NotNull (content.DownloadProgress);
 		Frames ();
 		Assert.Same (meta, content.meta);
+		Assert.Single (GameObject.scene, go => go.name == "ModelPrefab");
 		Assert.True (content.ready);
 	}
 
