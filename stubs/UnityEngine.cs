@@ -122,7 +122,7 @@ namespace UnityEngine
 
 	public class Application
 	{
-		public static string persistentDataPath = Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? ".";
+		public static string persistentDataPath = Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? Environment.CurrentDirectory;
 	}
 
 	public class Debug
