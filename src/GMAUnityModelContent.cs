@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.IO;
-using System.Linq;
 
 public class GMAUnityModelContent : GMAContent
 {
@@ -215,7 +214,7 @@ public class GMAUnityModelContent : GMAContent
 
 		zipit.UnZip(filePath,path);
 
-		string[] paths = Directory.GetFiles (path).ToArray();
+		string[] paths = Directory.GetFiles (path);
 
 		foreach (string p in paths) 
 			Debug.LogWarning (p);
